@@ -63,6 +63,7 @@ public class Switch3DController : MonoBehaviour
             if (child.tag == "Node")
             { 
                 AnimateRotateNode(child.gameObject);
+                nodeNumber++;
             }
             //if child is a tower (composition of nodes)
             else if (child.name == "Tower")
@@ -71,6 +72,7 @@ public class Switch3DController : MonoBehaviour
                 foreach (Transform gchild in child)
                 {
                     AnimateRotateNode(gchild.gameObject);
+                    nodeNumber++;
                 }
             }
         }

@@ -47,6 +47,7 @@ public class JobTests
         string output = Run("down 100 100\nwait 0.2\nup\ndown 300 300\nwait 0.4\nup\nview\nview");
         Assert.Equal(3, Count(output, "Cube(Clone) plays RotateX-90"));
         Assert.Equal(3, Count(output, "Cube(Clone) plays RotateX90"));
+        Assert.Equal(2, Count(output, "Aantal Nodes: 3"));
         Assert.Contains("3D view is now active\nCube", output);
         Assert.Contains("Main Camera plays CameraSwitch3D", output);
         Assert.Contains("Main Camera plays CameraSwitch2D", output);
