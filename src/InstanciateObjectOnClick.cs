@@ -22,16 +22,10 @@ public class InstanciateObjectOnClick : MonoBehaviour
                     // pressed at 3.0 s it places at 3.2 s.
                     timeStamp = Time.time + waitTime;
                 }
-                if (Input.GetMouseButtonUp(0))
-                {
-                    // Infinity means no press is pending, so the hold check below stays false
-                    // until the next press.
-                    timeStamp = Mathf.Infinity;
-                }
                 if (Time.time >= timeStamp && Input.GetMouseButton(0))//If you hold the mouse button on the object
                 {
                     //Create a prefab and place it on top of/where you clicked
-                    GameObject nodeToPlace = Instantiate(prefab, new Vector3(hit.point.x, hit.point.y + 0.5f * prefab.transform.lossyScale.y - 0.5f * prefab.transform.lossyScale.y + 0.5f, hit.point.z), Quaternion.identity);
+                    GameObject nodeToPlace = Instantiate(prefab, new Vector3(hit.point.x, hit.point.y + 0.5f * prefab.transform.lossyScale.y, hit.point.z), Quaternion.identity);
                     // NodeParent must exist in the scene, because Switch3DController rotates only
                     // its children and the towers under it.
                     GameObject nodeParent = GameObject.Find("NodeParent");//Find the NodeParent-gameObject
@@ -63,6 +57,12 @@ public class InstanciateObjectOnClick : MonoBehaviour
                     timeStamp = Time.time + waitTime;
                 }
             }
+        }
+        // Released anywhere: Infinity means no press is pending, so the hold check stays false
+        // until the next press.
+        if (Input.GetMouseButtonUp(0))
+        {
+            timeStamp = Mathf.Infinity;
         }
     }
 }

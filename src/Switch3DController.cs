@@ -113,7 +113,11 @@ public class Switch3DController : MonoBehaviour
     public void setLooping()
     {
         // A fresh iterator is made on every call, but it is only started when looping is switched
-        // on.
+        // on; the old one is stopped first, so only one loop runs.
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+        }
         coroutine = ActivateViewLooping();
         if (viewLoopingActive == false)
         {
@@ -131,8 +135,7 @@ public class Switch3DController : MonoBehaviour
     //Waiting coroutine. This is because Update would be too fast.
     IEnumerator ActivateViewLooping()
     {
-        // The flag is checked once every 2 seconds, so looping stops within 2 seconds of being
-        // switched off, without another flip.
+        // setLooping stops this when looping is switched off, without another flip.
         while (viewLoopingActive)
         {
             Debug.Log("viewLoopingActive == true");

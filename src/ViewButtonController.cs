@@ -10,7 +10,12 @@ public class ViewButtonController : MonoBehaviour
     {
         myButton = GetComponent<Button>();
         // Each time the button is clicked the label is refreshed from the static view flag.
-        myButton.onClick.AddListener(() => ChangeText());
+        myButton.onClick.AddListener(ChangeText);
+    }
+
+    void OnDisable()
+    {
+        myButton.onClick.RemoveListener(ChangeText);
     }
 
     void ChangeText()

@@ -11,6 +11,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
+
         // Host: a click
         public void Invoke() => listeners.ForEach(l => l());
     }

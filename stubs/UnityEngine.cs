@@ -80,7 +80,7 @@ public static class Engine
 {
     public const float step = 1f / 64;
     public static List<GameObject> scene = new List<GameObject>();
-    static List<(IEnumerator routine, float at)> routines = new List<(IEnumerator, float)>();
+    internal static List<(IEnumerator routine, float at)> routines = new List<(IEnumerator, float)>();
 
     public static void Reset()
     {
@@ -220,6 +220,8 @@ public class MonoBehaviour : Component
     internal void Send(string message) => GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
     public void StartCoroutine(IEnumerator routine) => Engine.Run(routine);
+
+    public void StopCoroutine(IEnumerator routine) => Engine.routines.RemoveAll(r => r.routine == routine);
 }
 
 // Every collider here is a box from its object's position and scale

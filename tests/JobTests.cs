@@ -59,6 +59,8 @@ public class JobTests
         Assert.Equal(1, Count(Run("loop"), "Switch activated"));
         string output = Run("loop\nwait 4\nloop\nwait 6");
         Assert.Equal(3, Count(output, "Switch activated"));
+        // Off and on within 2 s: one loop only
+        Assert.Equal(3, Count(Run("loop\nwait 1\nloop\nloop\nwait 2.5"), "Switch activated"));
     }
 
     [Fact]
